@@ -70,7 +70,7 @@ namespace Symbol.Barcode
     public class ReaderActions
     {
         private readonly Reader reader;
-        private ReaderData pending = null;
+        private bool pending = false;
 
         internal ReaderActions(Reader reader)
         {
@@ -89,14 +89,14 @@ namespace Symbol.Barcode
 
         public void Read(ReaderData data)
         {
-            if (pending != null)
+            if (pending)
             {
                 throw new Symbol.Exceptions.InvalidRequestException("A read is already pending.");
             }
             string line = Console.In.ReadLine();
             if (line == null)
             {
-                pending = data;
+                pending = true;
                 return;
             }
             data.Text = line;
@@ -106,7 +106,7 @@ namespace Symbol.Barcode
 
         public void Flush()
         {
-            pending = null;
+            pending = false;
         }
     }
 
